@@ -11,17 +11,23 @@ using Xunit;
 /// Plays the jobs through the example's scenes and commands, each test in a folder of its own with
 /// an empty PlayerPrefs.txt, as on a new phone.
 /// </summary>
-public class GameTests
+public class GameTests : IDisposable
 {
 	StringWriter output = new StringWriter();
+	string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
 	public GameTests()
 	{
-		string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		Directory.CreateDirectory(folder);
 		Directory.SetCurrentDirectory(folder);
 		Console.SetOut(output);
 		GameControlScript.Selection_check = false;
+	}
+
+	public void Dispose()
+	{
+		Directory.SetCurrentDirectory(Path.GetTempPath());
+		Directory.Delete(folder, true);
 	}
 
 	/// <summary>
