@@ -154,7 +154,6 @@ namespace UnityEngine
 		static bool loading;
 		static double fixedTime;
 		static List<GameObject> destroyed = new List<GameObject>();
-		static HashSet<(Collider, Collider)> touchingPairs = new HashSet<(Collider, Collider)>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		static IEnumerable<MonoBehaviour> Behaviours(bool activeOnly)
@@ -215,7 +214,7 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			Remove(Objects.ToList());
-			touchingPairs.Clear();
+			Physics.touchingPairs.Clear();
 			loading = true;
 			Application.sceneBuilder(name);
 			loading = false;
@@ -288,10 +287,21 @@ namespace UnityEngine
 		{
 			destroyed.Add(gameObject);
 		}
+	}
+
+	public static class Physics
+	{
+		internal static HashSet<(Collider, Collider)> touchingPairs = new HashSet<(Collider, Collider)>();
+
+		static List<SphereCollider> ActiveColliders()
+		{
+			return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<SphereCollider>()).ToList();
+		}
 
 		/// <summary>Sends the enter message to both objects of each pair that starts to overlap.</summary>
-		internal static void StepPhysics(List<SphereCollider> colliders)
+		internal static void Step()
 		{
+			List<SphereCollider> colliders = ActiveColliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for(int i = 0; i < colliders.Count; i++)
 			{
@@ -319,21 +329,8 @@ namespace UnityEngine
 			bool trigger = self.isTrigger || other.isTrigger;
 			foreach(MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>().ToList())
 			{
-				Send(script, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)other : new Collision { gameObject = other.gameObject });
+				Engine.Send(script, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? (object)other : new Collision { gameObject = other.gameObject });
 			}
-		}
-	}
-
-	public static class Physics
-	{
-		static List<SphereCollider> ActiveColliders()
-		{
-			return Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<SphereCollider>()).ToList();
-		}
-
-		internal static void Step()
-		{
-			Engine.StepPhysics(ActiveColliders());
 		}
 
 		/// <summary>Finds the nearest active collider that the ray meets.</summary>
@@ -347,12 +344,12 @@ namespace UnityEngine
 				float along = Vector3.Dot(toCentre, ray.direction);
 				float missSquared = Vector3.Dot(toCentre, toCentre) - along * along;
 				float r = collider.radius;
-				if(along < 0 || missSquared > r * r || along - (float)Math.Sqrt(r * r - missSquared) >= nearest)
+				float distance = along - (float)Math.Sqrt(Math.Max(r * r - missSquared, 0));
+				if(along >= 0 && missSquared <= r * r && distance < nearest)
 				{
-					continue;
+					nearest = distance;
+					hit.transform = collider.transform;
 				}
-				nearest = along - (float)Math.Sqrt(r * r - missSquared);
-				hit.transform = collider.transform;
 			}
 			return hit.transform != null;
 		}
