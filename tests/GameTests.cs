@@ -52,10 +52,10 @@ public class GameTests : IDisposable
 		}
 	}
 
-	/// <summary>Drives case N to the crime scene and investigates.</summary>
-	void Investigate(int task)
+	/// <summary>Drives case N to the crime scene and investigates, with cases open up to progress.</summary>
+	void Investigate(int task, int progress = 0)
 	{
-		Launch(task);
+		Launch(Math.Max(task, progress));
 		Play("click Play", "click Next", "click Mark" + task, "press Speed", "wait 4", "release Speed", "click Investigate");
 	}
 
@@ -274,8 +274,7 @@ public class GameTests : IDisposable
 		Investigate(10);
 		Play("tap BOTTLE", "tap BOOK", "tap GUITAR", "tap BAT");
 		Assert.Equal(11, PlayerPrefs.GetInt("Task"));
-		Launch(5);
-		Play("click Play", "click Mark1", "press Speed", "wait 4", "release Speed", "click Investigate");
+		Investigate(1, 5);
 		Play("tap BOOK", "tap PENCIL", "tap LENS", "tap KNIFE");
 		Assert.True(Shown("LevelComplete_panel"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Task"));
