@@ -32,7 +32,8 @@ public class Task2MoveCar : MonoBehaviour {
 	void OnCollisionEnter(Collision collision) {
 		if (collision.gameObject.tag == "Player")
 		{
-			// Hitting the Player shows the explosion and plays this object's audio.
+			// Hitting the Player stops this car, shows the explosion and plays this object's audio.
+			CollisionCheck = true;
 			Exp.SetActive(true);
 			gameObject.GetComponent<AudioSource>().Play();
 		}

@@ -329,5 +329,8 @@ public class GameTests : IDisposable
 		Assert.True(Shown("Explosion") && Shown("DeadPerson"));
 		Assert.False(Shown("Walker"));
 		Assert.Contains("Play sound: Task2_Car", output.ToString());
+		float stopped = Get("Task2_Car").transform.position.x;
+		Play("wait 1");
+		Assert.Equal(stopped, Get("Task2_Car").transform.position.x);
 	}
 }
