@@ -11,7 +11,7 @@ public class Task1MoveCar : MonoBehaviour {
 
 		check = false;
 		// The car stays still for 5 seconds, then moves forward.
-		StartCoroutine(waitforJalvivio());
+		StartCoroutine(WaitBeforeMoving());
 	
 	}
 	
@@ -33,7 +33,7 @@ public class Task1MoveCar : MonoBehaviour {
 		Destroy (gameObject);
 	}
 
-	IEnumerator waitforJalvivio()
+	IEnumerator WaitBeforeMoving()
 	{
 		yield return new WaitForSeconds(5);
 		check = true;

@@ -13,7 +13,7 @@ public class Task2MoveCar : MonoBehaviour {
 		
 		CollisionCheck = false;
 		check = false;
-		StartCoroutine(waitforJalvivio());
+		StartCoroutine(WaitBeforeMoving());
 		
 	}
 	
@@ -41,7 +41,7 @@ public class Task2MoveCar : MonoBehaviour {
 
 
 
-	IEnumerator waitforJalvivio()
+	IEnumerator WaitBeforeMoving()
 	{
 		yield return new WaitForSeconds(5);
 		check = true;

@@ -17,7 +17,7 @@ public class Task3HumanMovements : MonoBehaviour {
 		// Holds an idle pose ("speed" 0, "randomint" 75) during the 5-second wait.
 		Anim.SetInteger ("randomint", 75);
 		check = false;
-		StartCoroutine(waitforJalvivio());
+		StartCoroutine(WaitBeforeMoving());
 		
 	}
 	
@@ -44,7 +44,7 @@ public class Task3HumanMovements : MonoBehaviour {
 	
 	
 	
-	IEnumerator waitforJalvivio()
+	IEnumerator WaitBeforeMoving()
 	{
 		yield return new WaitForSeconds(5);
 		check = true;
